@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// Sound toggle. "Sound" is 1 for on and 0 for off, and a missing key reads as on.
+/// </summary>
+public class SettingDialog : MonoBehaviour
+{
+  public GameObject soundON;
+  public GameObject soundOFF;
+  public GameObject sounds;
+
+  private void Start()
+  {
+    Time.timeScale = 1f;
+    print((object) "Pause Dialog");
+    int num = PlayerPrefs.GetInt("Sound", 1);
+    print((object) ("Sound Num = " + (object) num));
+    // The visible button is the opposite action: while sound is on, soundOFF shows, so a tap turns
+    // sound off.
+    if (num == 1)
+    {
+      this.soundON.SetActive(false);
+      this.soundOFF.SetActive(true);
+      print((object) "Sound ON");
+      this.sounds.SetActive(true);
+    }
+    else
+    {
+      this.soundOFF.SetActive(false);
+      this.soundON.SetActive(true);
+      print((object) "Sound OFF");
+      this.sounds.SetActive(false);
+    }
+  }
+
+  public void soundON_OFFClick()
+  {
+    this.playClick();
+    // Flips the stored flag and swaps which button shows; "sounds" follows the flag.
+    if (PlayerPrefs.GetInt("Sound") == 1)
+    {
+      this.sounds.SetActive(false);
+      this.soundOFF.SetActive(false);
+      this.soundON.SetActive(true);
+      PlayerPrefs.SetInt("Sound", 0);
+      print((object) "Sound OFF");
+    }
+    else
+    {
+      PlayerPrefs.SetInt("Sound", 1);
+      print((object) "Sound ON");
+      this.sounds.SetActive(true);
+      this.soundON.SetActive(false);
+      this.soundOFF.SetActive(true);
+    }
+  }
+
+  private void playClick()
+  {
+    if (PlayerPrefs.GetInt("Sound", 1) == 1)
+      print((object) "Sound is wroking.");
+    else
+      print((object) "Sound is Off");
+  }
+}
