@@ -67,8 +67,8 @@ public class BallLauncher : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        Vector3 gravity = new Vector3(0, gravityStrength, 0);
-        Physics.gravity = gravity;
+        Vector3 gravityVector = new Vector3(0, gravityStrength, 0);
+        Physics.gravity = gravityVector;
 
         PlayerPrefs.SetInt("CurrentScore", 0);
         PlayerPrefs.SetInt("HitTries", 3);

@@ -27,9 +27,7 @@ public class PauseDialog : MonoBehaviour
     public void soundON_OFFClick()
     {
         playClick();
-        // This read has no default; since the click above plays only while Sound is 1, a missing
-        // key counts as off here and the toggle turns sound on.
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound", 1) == 1)
         {
             sounds.SetActive(false);
             soundOFF.SetActive(false);

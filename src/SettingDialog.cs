@@ -37,7 +37,7 @@ public class SettingDialog : MonoBehaviour
   {
     this.playClick();
     // Flips the stored flag and swaps which button shows; "sounds" follows the flag.
-    if (PlayerPrefs.GetInt("Sound") == 1)
+    if (PlayerPrefs.GetInt("Sound", 1) == 1)
     {
       this.sounds.SetActive(false);
       this.soundOFF.SetActive(false);
