@@ -2,6 +2,7 @@
 // scene 0 (or the build index given as the argument) and reads lines until end of input or quit:
 //   OBJECT METHOD [ARG]   a button, UI or animation event: the public method on the object or its
 //                         components; ARG is a number, true/false, text or an object's name
+//   OBJECT FIELD VALUE    sets an inspector field (debugPath, say)
 //   wait SECONDS | key NAME [SECONDS] | hit OBJECT OTHER | load N | show [OBJECT]
 using System;
 using System.Globalization;
@@ -80,24 +81,29 @@ public static class Host
     static GameObject Active(string name) =>
         GameObject.Find(name) ?? throw new ArgumentException("no active object named " + name);
 
-    static void Call(GameObject target, string methodName, string arg)
+    /// <summary>Calls the public method, or with ARG sets the inspector field, of that name.</summary>
+    static void Call(GameObject target, string name, string arg)
     {
         int count = arg == null ? 0 : 1;
         foreach (object owner in new object[] { target }.Concat(target.GetComponents<Component>()))
         {
-            MethodInfo method = owner.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == count);
-            if (method == null)
+            MethodInfo method = owner.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.GetParameters().Length == count);
+            FieldInfo field = count == 1 ? owner.GetType().GetField(name) : null;
+            if (method != null)
+                method.Invoke(owner, count == 0 ? null : new[] { Value(method.GetParameters()[0].ParameterType, arg) });
+            else if (field != null)
+                field.SetValue(owner, Value(field.FieldType, arg));
+            else
                 continue;
-            Type type = count == 0 ? null : method.GetParameters()[0].ParameterType;
-            object value = type == null ? null
-                : type == typeof(string) ? arg
-                : typeof(GameObject).IsAssignableFrom(type) ? Any(arg)
-                : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
-            method.Invoke(owner, value == null ? null : new[] { value });
             return;
         }
-        throw new ArgumentException(target.name + " has no method " + methodName + (count == 0 ? "()" : "(ARG)"));
+        throw new ArgumentException(target.name + " has no method " + name + (count == 0 ? "()" : "(ARG) nor field " + name));
     }
+
+    static object Value(Type type, string arg) =>
+        type == typeof(string) ? arg
+        : typeof(GameObject).IsAssignableFrom(type) ? Any(arg)
+        : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
 
     /// <summary>The active objects with what they show, or one object in full.</summary>
     static void Show(GameObject only)

@@ -229,8 +229,7 @@ public class PlayTests
     public void DebugPathIsDrawnToTheTargetWhileNoBallFlies()
     {
         Start(1);
-        Get<BallLauncher>("Launcher").debugPath = true;
-        Do("wait 0.02");
+        Do("Launcher debugPath true");
         Assert.Equal(30, Engine.Lines.Count);
         Assert.Equal(Obj("Target" + BallLauncher.randomIndex).transform.position.ToString(), Engine.Lines.Last().to.ToString());
         Do("Catapult pullBallFunc");

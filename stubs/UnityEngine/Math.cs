@@ -69,7 +69,7 @@ namespace UnityEngine
         static float Degrees(float radians)
         {
             float d = (float)Math.Round(radians / Mathf.Deg2Rad, 4) % 360f;
-            return d < 0 ? d + 360f : d;
+            return d < 0 ? d + 360f : d + 0f;
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
