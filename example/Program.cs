@@ -33,8 +33,9 @@ public static class Host
     /// <summary>Follows one typed line; each runs its frame to the end. Object names may hold spaces.</summary>
     public static void Run(string line)
     {
+        line = line.Trim();
         string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-        string rest = words.Length > 1 ? line.Substring(line.IndexOf(words[1], StringComparison.Ordinal)) : null;
+        string rest = words.Length > 1 ? line.Substring(words[0].Length).Trim() : null;
         try
         {
             switch (words.FirstOrDefault())
