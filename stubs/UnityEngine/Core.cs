@@ -33,8 +33,7 @@ namespace UnityEngine
         /// <summary>Takes effect at the end of the frame in which t seconds have passed.</summary>
         public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Engine.ActiveObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Engine.ActiveComponents<T>().FirstOrDefault();
 
         public static void DontDestroyOnLoad(Object target) => Engine.Keep(((target as Component)?.gameObject ?? (GameObject)target).transform);
 
