@@ -234,6 +234,7 @@ public class SelectionAxe : MonoBehaviour
     this.priceBarImg.SetActive(false);
     this.buy.SetActive(false);
     this.selectBtn.SetActive(true);
+    this.selectionMenuBtns.SetActive(true);
   }
 
   public void freeCashBtnClick()
@@ -251,6 +252,7 @@ public class SelectionAxe : MonoBehaviour
     this.playClick();
     this.needMoreCashDialog.SetActive(false);
     this.confirmCashDialog.SetActive(false);
+    this.selectionMenuBtns.SetActive(true);
   }
 
   public void backBtnClick()

@@ -145,9 +145,9 @@ public class SelectionENV : MonoBehaviour
     else
     {
       RenderSettings.skybox = this.skyDfault;
-      RenderSettings.ambientSkyColor = new Color(1f, 1f, 1f);
+      RenderSettings.ambientSkyColor = new Color(0.8308824f, 0.8308824f, 0.8308824f);
       RenderSettings.ambientEquatorColor = new Color(0.8308824f, 0.5647059f, 0.5647059f);
-      RenderSettings.ambientGroundColor = new Color(0.4352941f, 0.3882353f, 0.3333333f);
+      RenderSettings.ambientGroundColor = new Color(0.7426471f, 0.7023223f, 0.6552768f);
     }
     if (this.index != 0)
     {
@@ -256,6 +256,7 @@ public class SelectionENV : MonoBehaviour
     this.priceBarImg.SetActive(false);
     this.buy.SetActive(false);
     this.selectBtn.SetActive(true);
+    this.selectionMenuBtns.SetActive(true);
   }
 
   public void freeCashBtnClick()
@@ -273,6 +274,7 @@ public class SelectionENV : MonoBehaviour
     this.playClick();
     this.needMoreCashDialog.SetActive(false);
     this.confirmCashDialog.SetActive(false);
+    this.selectionMenuBtns.SetActive(true);
   }
 
   public void backBtnClick()

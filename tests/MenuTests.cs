@@ -96,11 +96,15 @@ public class MenuTests
         Assert.True(Shown("AxeNeedMoreCash"));
         Assert.False(Shown("AxeConfirmCash"));
         Do("AxeSelection closeBtnClick", "AxeSelection showNextAxe");
-        Assert.True(Shown("Axe0") && Shown("AxeSelect"));
+        Assert.True(Shown("Axe0") && Shown("AxeSelect") && Shown("AxeButtons"));
         Assert.False(Shown("AxeLock") || Shown("AxeNeedMoreCash"));
         Do("AxeSelection showNextAxe", "AxeSelection buyBtnClick");
         Assert.True(Shown("AxeConfirmCash"));
+        Do("AxeSelection closeBtnClick", "AxeSelection selectAxe");
+        Assert.True(Shown("AxeConfirmCash"));
+        Assert.False(Shown("AxeButtons"));
         Do("AxeSelection yesBuyBtnClick");
+        Assert.True(Shown("AxeButtons"));
         Assert.Equal(1, PlayerPrefs.GetInt("Axe1Status"));
         Assert.Equal(0, PlayerPrefs.GetInt("HighScore"));
         Assert.Equal("0", Text("AxeCash"));
@@ -121,6 +125,7 @@ public class MenuTests
         Do("EnvSelection selectENV");
         Assert.True(Shown("EnvConfirmCash"));
         Do("EnvSelection yesBuyBtnClick");
+        Assert.True(Shown("EnvButtons"));
         Assert.Equal(1, PlayerPrefs.GetInt("Env1Status"));
         Assert.Equal("0", Text("EnvCash"));
         Do("EnvSelection showNextENV");
@@ -129,7 +134,9 @@ public class MenuTests
         Do("EnvSelection selectENV");
         Assert.True(Shown("EnvNeedMoreCash"));
         Assert.Equal(0, Engine.SceneIndex);
-        Do("EnvSelection closeBtnClick", "EnvSelection showPreviousENV", "EnvSelection selectENV");
+        Do("EnvSelection closeBtnClick");
+        Assert.True(Shown("EnvButtons"));
+        Do("EnvSelection showPreviousENV", "EnvSelection selectENV");
         Assert.Equal(1, PlayerPrefs.GetInt("SelectEnv"));
         Assert.Equal(1, Engine.SceneIndex);
     }
