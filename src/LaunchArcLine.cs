@@ -46,7 +46,7 @@ public class LaunchArcLine : MonoBehaviour {
 		for (int i = 0; i <= resolution; i++) {
 			// resolution must be at least 1; the resolution+1 samples include both ends, t=0 and
 			// t=1.
-			float t = (float)i / (float)resolution;
+			float t = (float)i / resolution;
 			arcArray [i] = calculateArchPoint (t, maxDist);
 
 		}

@@ -58,13 +58,13 @@ public class SelectionAxe : MonoBehaviour
     {
       if (index == 0)
       {
-        PlayerPrefs.GetInt("Axe" + (object) index + "Status", 1);
-        int num = PlayerPrefs.GetInt("Axe" + (object) index + "Status", 1);
+        PlayerPrefs.GetInt("Axe" + index + "Status", 1);
+        int num = PlayerPrefs.GetInt("Axe" + index + "Status", 1);
       }
       else
       {
-        PlayerPrefs.GetInt("Axe" + (object) index + "Status", 0);
-        int num = PlayerPrefs.GetInt("Axe" + (object) index + "Status", 0);
+        PlayerPrefs.GetInt("Axe" + index + "Status", 0);
+        int num = PlayerPrefs.GetInt("Axe" + index + "Status", 0);
       }
     }
   }
@@ -78,15 +78,15 @@ public class SelectionAxe : MonoBehaviour
       this.index = 0;
     this.hideAllAxe();
     this.arrayAxe[this.index].SetActive(true);
-    print((object) ("Axe index in AxeSelection= " + (object) this.index));
+    print("Axe index in AxeSelection= " + this.index);
     // Axe 0 is never checked against a status key, so it always shows as selectable.
     if (this.index != 0)
     {
       // "Axe{i}Status" is 1 once bought; 0 or a missing key means locked. For example, a locked
       // axe 2 shows axePrices[1].
-      if (PlayerPrefs.GetInt("Axe" + (object) this.index + "Status") == 0)
+      if (PlayerPrefs.GetInt("Axe" + this.index + "Status") == 0)
       {
-        this.axePriceText.text = string.Empty + (object) this.axePrices[this.index - 1];
+        this.axePriceText.text = string.Empty + this.axePrices[this.index - 1];
         this.lockImg.SetActive(true);
         this.priceBarImg.SetActive(true);
         this.buy.SetActive(true);
@@ -115,19 +115,19 @@ public class SelectionAxe : MonoBehaviour
   {
     this.playClick();
     --this.index;
-    // Length - Length is 0, so this wraps from -1 to the last axe.
-    if (this.index < this.arrayAxe.Length - this.arrayAxe.Length)
+    // Wraps from -1 back to the last axe.
+    if (this.index < 0)
       this.index = this.arrayAxe.Length - 1;
     this.hideAllAxe();
     this.arrayAxe[this.index].SetActive(true);
-    print((object) ("Axe index in AxeSelection= " + (object) this.index));
+    print("Axe index in AxeSelection= " + this.index);
     if (this.index != 0)
     {
-      int num = PlayerPrefs.GetInt("Axe" + (object) this.index + "Status");
-      print((object) ("status =" + (object) num));
+      int num = PlayerPrefs.GetInt("Axe" + this.index + "Status");
+      print("status =" + num);
       if (num == 0)
       {
-        this.axePriceText.text = string.Empty + (object) this.axePrices[this.index - 1];
+        this.axePriceText.text = string.Empty + this.axePrices[this.index - 1];
         this.lockImg.SetActive(true);
         this.priceBarImg.SetActive(true);
         this.buy.SetActive(true);
@@ -165,7 +165,7 @@ public class SelectionAxe : MonoBehaviour
     int num = PlayerPrefs.GetInt("HighScore");
     // This is written before the lock check, so it can hold the index of a locked axe.
     PlayerPrefs.SetInt("SelectAxe", this.index);
-    if (this.index != 0 && PlayerPrefs.GetInt("Axe" + (object) this.index + "Status") == 0)
+    if (this.index != 0 && PlayerPrefs.GetInt("Axe" + this.index + "Status") == 0)
     {
       // Equal cash is enough, so 500 cash buys a 500 price.
       if (num >= this.axePrices[this.index - 1])
@@ -194,7 +194,7 @@ public class SelectionAxe : MonoBehaviour
 
   private void adsCalling()
   {
-    print((object) "Ads Calling");
+    print("Ads Calling");
   }
 
   private void envSelectionCalling()
@@ -224,11 +224,11 @@ public class SelectionAxe : MonoBehaviour
   {
     this.playClick();
     this.confirmCashDialog.SetActive(false);
-    PlayerPrefs.SetInt("Axe" + (object) this.index + "Status", 1);
+    PlayerPrefs.SetInt("Axe" + this.index + "Status", 1);
     int num = PlayerPrefs.GetInt("HighScore", 0) - this.axePrices[this.index - 1];
     PlayerPrefs.SetInt("HighScore", num);
     PlayerPrefs.Save();
-    this.cashtext.text = num.ToString() + (string) (object) string.Empty;
+    this.cashtext.text = num.ToString();
     this.axePriceText.text = string.Empty;
     this.lockImg.SetActive(false);
     this.priceBarImg.SetActive(false);

@@ -32,7 +32,7 @@ public class SelectionENV : MonoBehaviour
   {
     Time.timeScale = 1f;
     // HighScore doubles as the cash balance. A missing key shows 0.
-    this.cashtext.text = " " + (object) PlayerPrefs.GetInt("HighScore", 0);
+    this.cashtext.text = " " + PlayerPrefs.GetInt("HighScore", 0);
     this.index = 0;
     this.confirmCashDialog.SetActive(false);
     this.needMoreCashDialog.SetActive(false);
@@ -58,13 +58,13 @@ public class SelectionENV : MonoBehaviour
     {
       if (index == 0)
       {
-        PlayerPrefs.GetInt("Env" + (object) index + "Status", 1);
-        int num = PlayerPrefs.GetInt("Env" + (object) index + "Status", 1);
+        PlayerPrefs.GetInt("Env" + index + "Status", 1);
+        int num = PlayerPrefs.GetInt("Env" + index + "Status", 1);
       }
       else
       {
-        PlayerPrefs.GetInt("Env" + (object) index + "Status", 0);
-        int num = PlayerPrefs.GetInt("Axe" + (object) index + "Status", 0);
+        PlayerPrefs.GetInt("Env" + index + "Status", 0);
+        int num = PlayerPrefs.GetInt("Axe" + index + "Status", 0);
       }
     }
   }
@@ -78,7 +78,7 @@ public class SelectionENV : MonoBehaviour
       this.index = 0;
     this.hideAllENV();
     this.arrayENV[this.index].SetActive(true);
-    print((object) ("Env index in AxeSelection= " + (object) this.index));
+    print("Env index in AxeSelection= " + this.index);
     // Only environment 1 uses skyMat with darker ambient light; every other index, 0 included,
     // uses skyDfault. RenderSettings change the lighting of the active scene straight away.
     if (this.index == 1)
@@ -98,9 +98,9 @@ public class SelectionENV : MonoBehaviour
     if (this.index != 0)
     {
       // "Env{i}Status" is 1 once bought; 0 or a missing key means locked.
-      if (PlayerPrefs.GetInt("Env" + (object) this.index + "Status") == 0)
+      if (PlayerPrefs.GetInt("Env" + this.index + "Status") == 0)
       {
-        this.envPriceText.text = string.Empty + (object) this.envPrices[this.index - 1];
+        this.envPriceText.text = string.Empty + this.envPrices[this.index - 1];
         this.lockImg.SetActive(true);
         this.priceBarImg.SetActive(true);
         this.buy.SetActive(true);
@@ -129,12 +129,12 @@ public class SelectionENV : MonoBehaviour
   {
     this.playClick();
     --this.index;
-    // Length - Length is 0, so this wraps from -1 to the last environment.
-    if (this.index < this.arrayENV.Length - this.arrayENV.Length)
+    // Wraps from -1 back to the last environment.
+    if (this.index < 0)
       this.index = this.arrayENV.Length - 1;
     this.hideAllENV();
     this.arrayENV[this.index].SetActive(true);
-    print((object) ("Env index in AxeSelection= " + (object) this.index));
+    print("Env index in AxeSelection= " + this.index);
     if (this.index == 1)
     {
       RenderSettings.skybox = this.skyMat;
@@ -151,9 +151,9 @@ public class SelectionENV : MonoBehaviour
     }
     if (this.index != 0)
     {
-      if (PlayerPrefs.GetInt("Env" + (object) this.index + "Status") == 0)
+      if (PlayerPrefs.GetInt("Env" + this.index + "Status") == 0)
       {
-        this.envPriceText.text = string.Empty + (object) this.envPrices[this.index - 1];
+        this.envPriceText.text = string.Empty + this.envPrices[this.index - 1];
         this.lockImg.SetActive(true);
         this.priceBarImg.SetActive(true);
         this.buy.SetActive(true);
@@ -191,10 +191,10 @@ public class SelectionENV : MonoBehaviour
     int num = PlayerPrefs.GetInt("HighScore");
     // This is stored before the lock check, so it can hold the index of a locked environment.
     PlayerPrefs.SetInt("SelectEnv", this.index);
-    print((object) ("Selected Env = " + (object) this.index));
+    print("Selected Env = " + this.index);
     // An unlocked pick, or index 0, loads build index 1 at once, so the gameplay scene must stay
     // at index 1 in the build list.
-    if (this.index != 0 && PlayerPrefs.GetInt("Env" + (object) this.index + "Status") == 0)
+    if (this.index != 0 && PlayerPrefs.GetInt("Env" + this.index + "Status") == 0)
     {
       // Equal cash is enough to buy.
       if (num >= this.envPrices[this.index - 1])
@@ -216,7 +216,7 @@ public class SelectionENV : MonoBehaviour
 
   private void adsCalling()
   {
-    print((object) "Ads Calling");
+    print("Ads Calling");
   }
 
   private void gamePlay()
@@ -246,11 +246,11 @@ public class SelectionENV : MonoBehaviour
   {
     this.playClick();
     this.confirmCashDialog.SetActive(false);
-    PlayerPrefs.SetInt("Env" + (object) this.index + "Status", 1);
+    PlayerPrefs.SetInt("Env" + this.index + "Status", 1);
     int num = PlayerPrefs.GetInt("HighScore", 0) - this.envPrices[this.index - 1];
     PlayerPrefs.SetInt("HighScore", num);
     PlayerPrefs.Save();
-    this.cashtext.text = num.ToString() + (string) (object) string.Empty;
+    this.cashtext.text = num.ToString();
     this.envPriceText.text = string.Empty;
     this.lockImg.SetActive(false);
     this.priceBarImg.SetActive(false);

@@ -12,23 +12,23 @@ public class SettingDialog : MonoBehaviour
   private void Start()
   {
     Time.timeScale = 1f;
-    print((object) "Pause Dialog");
+    print("Pause Dialog");
     int num = PlayerPrefs.GetInt("Sound", 1);
-    print((object) ("Sound Num = " + (object) num));
+    print("Sound Num = " + num);
     // The visible button is the opposite action: while sound is on, soundOFF shows, so a tap turns
     // sound off.
     if (num == 1)
     {
       this.soundON.SetActive(false);
       this.soundOFF.SetActive(true);
-      print((object) "Sound ON");
+      print("Sound ON");
       this.sounds.SetActive(true);
     }
     else
     {
       this.soundOFF.SetActive(false);
       this.soundON.SetActive(true);
-      print((object) "Sound OFF");
+      print("Sound OFF");
       this.sounds.SetActive(false);
     }
   }
@@ -43,12 +43,12 @@ public class SettingDialog : MonoBehaviour
       this.soundOFF.SetActive(false);
       this.soundON.SetActive(true);
       PlayerPrefs.SetInt("Sound", 0);
-      print((object) "Sound OFF");
+      print("Sound OFF");
     }
     else
     {
       PlayerPrefs.SetInt("Sound", 1);
-      print((object) "Sound ON");
+      print("Sound ON");
       this.sounds.SetActive(true);
       this.soundON.SetActive(false);
       this.soundOFF.SetActive(true);
@@ -58,8 +58,8 @@ public class SettingDialog : MonoBehaviour
   private void playClick()
   {
     if (PlayerPrefs.GetInt("Sound", 1) == 1)
-      print((object) "Sound is wroking.");
+      print("Sound is wroking.");
     else
-      print((object) "Sound is Off");
+      print("Sound is Off");
   }
 }

@@ -13,7 +13,7 @@ namespace SWS
     /// </summary>
     private void Start()
     {
-      this.myMove = ((Component) this).gameObject.GetComponent<splineMove>();
+      this.myMove = this.gameObject.GetComponent<splineMove>();
       this.myMove.StartMove();
       this.myMove.Pause();
     }
@@ -31,8 +31,8 @@ namespace SWS
       // The info box is drawn only while the object is standing still.
       if (this.myMove.tween != null && this.myMove.tween.IsPlaying())
         return;
-      GUI.Box(new Rect((float) (Screen.width - 150), (float) (Screen.height / 2), 150f, 100f), string.Empty);
-      Rect screenRect = new Rect((float) (Screen.width - 130), (float) (Screen.height / 2 + 10), 110f, 90f);
+      GUI.Box(new Rect(Screen.width - 150, Screen.height / 2, 150f, 100f), string.Empty);
+      Rect screenRect = new Rect(Screen.width - 130, Screen.height / 2 + 10, 110f, 90f);
       GUI.Label(screenRect, this.infoText);
     }
 

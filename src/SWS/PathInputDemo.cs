@@ -12,8 +12,8 @@ namespace SWS
 
     private void Start()
     {
-      this.animator = ((Component) this).GetComponent<Animator>();
-      this.move = ((Component) this).GetComponent<splineMove>();
+      this.animator = this.GetComponent<Animator>();
+      this.move = this.GetComponent<splineMove>();
       this.move.StartMove();
       this.move.Pause();
       this.progress = 0.0f;
@@ -42,7 +42,7 @@ namespace SWS
       {
         // The walk animation plays only while a key is held and the object sits between the path
         // ends. At either end, Speed drops to 0.
-        if ((double) this.progress != 0.0 && (double) this.progress != (double) num2)
+        if (this.progress != 0.0f && this.progress != num2)
         {
           this.animator.SetFloat("Speed", this.move.speed);
           return;

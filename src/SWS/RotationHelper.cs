@@ -12,7 +12,7 @@ namespace SWS
     {
       // Adds "rotation" degrees on local X every "duration" seconds at constant speed. A loop
       // count of -1 repeats it forever.
-      this.transform.DORotate(new Vector3((float) this.rotation, 0.0f, 0.0f), this.duration, RotateMode.LocalAxisAdd).SetEase<Tweener>(Ease.Linear).SetLoops<Tweener>(-1);
+      this.transform.DORotate(new Vector3(this.rotation, 0.0f, 0.0f), this.duration, RotateMode.LocalAxisAdd).SetEase(Ease.Linear).SetLoops(-1);
     }
   }
 }
