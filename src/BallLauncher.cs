@@ -20,9 +20,9 @@ public class BallLauncher : MonoBehaviour
 
     public Animator chAnim;
     public Text playerScore;
-    int count;
+    int currentScore;
     public Text tries;
-    int t;
+    int hitTries;
     public Text popUpPoints;
     public Text popUpMissed;
     public GameObject popParent;
@@ -283,10 +283,10 @@ public class BallLauncher : MonoBehaviour
 
     public void playParticlesGround()
     {
-        var something = Instantiate(particlehitGround);
-        something.transform.position = target[randomIndex].position;
-        something.GetComponent<ParticleSystem>().Play();
-        Destroy(something, 1);
+        var particles = Instantiate(particlehitGround);
+        particles.transform.position = target[randomIndex].position;
+        particles.GetComponent<ParticleSystem>().Play();
+        Destroy(particles, 1);
 
         popParent.SetActive(true);
         popUpMissed.gameObject.SetActive(true);
@@ -297,22 +297,22 @@ public class BallLauncher : MonoBehaviour
 
         // The try counter lives in PlayerPrefs, so it is read fresh before each change instead of
         // kept in a field.
-        t = PlayerPrefs.GetInt("HitTries");
+        hitTries = PlayerPrefs.GetInt("HitTries");
 
         // On the last try the counter still drops to zero, then the fail sequence starts after 1.5
         // seconds.
-        if (t > 1)
+        if (hitTries > 1)
         {
-            t--;
-            PlayerPrefs.SetInt("HitTries", t);
+            hitTries--;
+            PlayerPrefs.SetInt("HitTries", hitTries);
             tries.text = "" + PlayerPrefs.GetInt("HitTries");
             resetBallAndTargetPos();
 
         }
         else
         {
-            t--;
-            PlayerPrefs.SetInt("HitTries", t);
+            hitTries--;
+            PlayerPrefs.SetInt("HitTries", hitTries);
             tries.text = "" + PlayerPrefs.GetInt("HitTries");
 
             gameButtons.SetActive(false);
@@ -330,10 +330,10 @@ public class BallLauncher : MonoBehaviour
             destructionSFXCar.Play();
         }
         print(indexforcar);
-        var something = Instantiate(particlehitCars);
-        something.transform.position = prefabsCar.position;
-        something.GetComponent<ParticleSystem>().Play();
-        Destroy(something, 1);
+        var particles = Instantiate(particlehitCars);
+        particles.transform.position = prefabsCar.position;
+        particles.GetComponent<ParticleSystem>().Play();
+        Destroy(particles, 1);
 
 
         popParent.SetActive(true);
@@ -348,34 +348,34 @@ public class BallLauncher : MonoBehaviour
         if (indexforcar == 1 || indexforcar == 5)
         {
             popUpPoints.text = "20";
-            count = PlayerPrefs.GetInt("CurrentScore");
-            count = count + 20;
-            PlayerPrefs.SetInt("CurrentScore", count);
+            currentScore = PlayerPrefs.GetInt("CurrentScore");
+            currentScore = currentScore + 20;
+            PlayerPrefs.SetInt("CurrentScore", currentScore);
         }
         else if (indexforcar == 2)
         {
             popUpPoints.text = "40";
-            count = PlayerPrefs.GetInt("CurrentScore");
-            count = count + 40;
-            PlayerPrefs.SetInt("CurrentScore", count);
+            currentScore = PlayerPrefs.GetInt("CurrentScore");
+            currentScore = currentScore + 40;
+            PlayerPrefs.SetInt("CurrentScore", currentScore);
         }
         else
         {
             popUpPoints.text = "30";
-            count = PlayerPrefs.GetInt("CurrentScore");
-            count = count + 30;
-            PlayerPrefs.SetInt("CurrentScore", count);
+            currentScore = PlayerPrefs.GetInt("CurrentScore");
+            currentScore = currentScore + 30;
+            PlayerPrefs.SetInt("CurrentScore", currentScore);
         }
 
         playerScore.text = "" + PlayerPrefs.GetInt("CurrentScore");
 
         // An extra try is granted only when the running score lands exactly on a multiple of 200;
         // for example, 180 plus 30 reaches 210 and skips 200, giving nothing.
-        if (count % 200 == 0)
+        if (currentScore % 200 == 0)
         {
-            t = PlayerPrefs.GetInt("HitTries");
-            t++;
-            PlayerPrefs.SetInt("HitTries", t);
+            hitTries = PlayerPrefs.GetInt("HitTries");
+            hitTries++;
+            PlayerPrefs.SetInt("HitTries", hitTries);
             tries.text = "" + PlayerPrefs.GetInt("HitTries");
 
         }

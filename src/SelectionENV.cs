@@ -59,12 +59,12 @@ public class SelectionENV : MonoBehaviour
       if (index == 0)
       {
         PlayerPrefs.GetInt("Env" + index + "Status", 1);
-        int num = PlayerPrefs.GetInt("Env" + index + "Status", 1);
+        int status = PlayerPrefs.GetInt("Env" + index + "Status", 1);
       }
       else
       {
         PlayerPrefs.GetInt("Env" + index + "Status", 0);
-        int num = PlayerPrefs.GetInt("Axe" + index + "Status", 0);
+        int status = PlayerPrefs.GetInt("Axe" + index + "Status", 0);
       }
     }
   }
@@ -188,7 +188,7 @@ public class SelectionENV : MonoBehaviour
   {
     Time.timeScale = 1f;
     this.playClick();
-    int num = PlayerPrefs.GetInt("HighScore");
+    int cash = PlayerPrefs.GetInt("HighScore");
     // This is stored before the lock check, so it can hold the index of a locked environment.
     PlayerPrefs.SetInt("SelectEnv", this.index);
     print("Selected Env = " + this.index);
@@ -197,12 +197,12 @@ public class SelectionENV : MonoBehaviour
     if (this.index != 0 && PlayerPrefs.GetInt("Env" + this.index + "Status") == 0)
     {
       // Equal cash is enough to buy.
-      if (num >= this.envPrices[this.index - 1])
+      if (cash >= this.envPrices[this.index - 1])
       {
         this.confirmCashDialog.SetActive(true);
         this.selectionMenuBtns.SetActive(false);
       }
-      else if (num < this.envPrices[this.index - 1])
+      else if (cash < this.envPrices[this.index - 1])
       {
         this.needMoreCashDialog.SetActive(true);
         this.selectionMenuBtns.SetActive(false);
@@ -231,8 +231,8 @@ public class SelectionENV : MonoBehaviour
   public void buyBtnClick()
   {
     this.playClick();
-    int num = PlayerPrefs.GetInt("HighScore", 0);
-    if (num >= this.envPrices[this.index - 1])
+    int cash = PlayerPrefs.GetInt("HighScore", 0);
+    if (cash >= this.envPrices[this.index - 1])
       this.confirmCashDialog.SetActive(true);
     else
       this.needMoreCashDialog.SetActive(true);
@@ -247,10 +247,10 @@ public class SelectionENV : MonoBehaviour
     this.playClick();
     this.confirmCashDialog.SetActive(false);
     PlayerPrefs.SetInt("Env" + this.index + "Status", 1);
-    int num = PlayerPrefs.GetInt("HighScore", 0) - this.envPrices[this.index - 1];
-    PlayerPrefs.SetInt("HighScore", num);
+    int cash = PlayerPrefs.GetInt("HighScore", 0) - this.envPrices[this.index - 1];
+    PlayerPrefs.SetInt("HighScore", cash);
     PlayerPrefs.Save();
-    this.cashtext.text = num.ToString();
+    this.cashtext.text = cash.ToString();
     this.envPriceText.text = string.Empty;
     this.lockImg.SetActive(false);
     this.priceBarImg.SetActive(false);

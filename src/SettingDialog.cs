@@ -13,11 +13,11 @@ public class SettingDialog : MonoBehaviour
   {
     Time.timeScale = 1f;
     print("Pause Dialog");
-    int num = PlayerPrefs.GetInt("Sound", 1);
-    print("Sound Num = " + num);
+    int soundValue = PlayerPrefs.GetInt("Sound", 1);
+    print("Sound Num = " + soundValue);
     // The visible button is the opposite action: while sound is on, soundOFF shows, so a tap turns
     // sound off.
-    if (num == 1)
+    if (soundValue == 1)
     {
       this.soundON.SetActive(false);
       this.soundOFF.SetActive(true);

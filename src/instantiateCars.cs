@@ -21,8 +21,8 @@ public class instantiateCars : MonoBehaviour
         prefabsCar = Instantiate(cars[indexforcar], carInstantiatePoints[pointIndex].position, carInstantiatePoints[pointIndex].rotation);
         prefabsCar.transform.parent = carInstantiatePoints[pointIndex].transform;
         // A missing key reads as 0, which hides child 0; only value 1 shows it.
-        int IsSnowMap = PlayerPrefs.GetInt("SelectEnv");
-        if (IsSnowMap == 1)
+        int envIndex = PlayerPrefs.GetInt("SelectEnv");
+        if (envIndex == 1)
         {
             prefabsCar.transform.GetChild(0).gameObject.SetActive(true);
         }

@@ -6,21 +6,21 @@ public class playCarHorn : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The first horn sounds after 0.5s, then plyHornSoud reschedules itself every 5s.
-        Invoke("plyHornSoud", .5f);
+        // The first horn sounds after 0.5s, then playHornSound reschedules itself every 5s.
+        Invoke("playHornSound", .5f);
         if (PlayerPrefs.GetInt("Sound", 1) == 1)
         {
             engineSound.Play();
         }
        
     }
-    public void plyHornSoud()
+    public void playHornSound()
     {
         // The setting is read on every honk, so toggling sound applies from the next one.
         if (PlayerPrefs.GetInt("Sound", 1) == 1)
         {
             playHorn.Play();
         }
-        Invoke(nameof(plyHornSoud), 5f);
+        Invoke(nameof(playHornSound), 5f);
     }
 }

@@ -23,26 +23,26 @@ namespace SWS
     {
       // The step is 10 * speedMultiplier / 100 per second. The default 10 gives 1 second of tween
       // time per real second.
-      float num1 = this.speedMultiplier / 100f;
-      float num2 = this.move.tween.Duration();
+      float speedFactor = this.speedMultiplier / 100f;
+      float duration = this.move.tween.Duration();
       if (Input.GetKey("right"))
       {
-        this.progress += Time.deltaTime * 10f * num1;
+        this.progress += Time.deltaTime * 10f * speedFactor;
         // Clamped to [0, Duration] so fullPosition never leaves the path.
-        this.progress = Mathf.Clamp(this.progress, 0.0f, num2);
+        this.progress = Mathf.Clamp(this.progress, 0.0f, duration);
         this.move.tween.fullPosition = this.progress;
       }
       if (Input.GetKey("left"))
       {
-        this.progress -= Time.deltaTime * 10f * num1;
-        this.progress = Mathf.Clamp(this.progress, 0.0f, num2);
+        this.progress -= Time.deltaTime * 10f * speedFactor;
+        this.progress = Mathf.Clamp(this.progress, 0.0f, duration);
         this.move.tween.fullPosition = this.progress;
       }
       if (Input.GetKey("right") || Input.GetKey("left"))
       {
         // The walk animation plays only while a key is held and the object sits between the path
         // ends. At either end, Speed drops to 0.
-        if (this.progress != 0.0f && this.progress != num2)
+        if (this.progress != 0.0f && this.progress != duration)
         {
           this.animator.SetFloat("Speed", this.move.speed);
           return;
