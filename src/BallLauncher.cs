@@ -67,8 +67,7 @@ public class BallLauncher : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        Vector3 gravityVector = new Vector3(0, gravityStrength, 0);
-        Physics.gravity = gravityVector;
+        Physics.gravity = new Vector3(0, gravityStrength, 0);
 
         PlayerPrefs.SetInt("CurrentScore", 0);
         PlayerPrefs.SetInt("HitTries", 3);
@@ -222,18 +221,18 @@ public class BallLauncher : MonoBehaviour
         int envIndex = PlayerPrefs.GetInt("SelectEnv");
         if (envIndex == 1)
         {
-            ballprefbs = Instantiate(ballPrefabsPumpkin) as GameObject;
+            ballprefbs = Instantiate(ballPrefabsPumpkin);
         }
         else
         {
-            ballprefbs = Instantiate(ballPrefabsStone) as GameObject;
+            ballprefbs = Instantiate(ballPrefabsStone);
         }
 
            ballprefbs.transform.parent = ballBackPos.transform;
               ballprefbs.GetComponent<Rigidbody>().isKinematic = true;
               ballprefbs.GetComponent<Rigidbody>().useGravity = false;    
-           ballprefbs.transform.localPosition = new Vector3(0, 0, 0);
-           ballprefbs.transform.localRotation=Quaternion.Euler(0,0,0);
+           ballprefbs.transform.localPosition = Vector3.zero;
+           ballprefbs.transform.localRotation=Quaternion.identity;
      
 
         // The slider only shows which target was picked; gravity is read back from its value
@@ -290,9 +289,7 @@ public class BallLauncher : MonoBehaviour
 
         popParent.SetActive(true);
         popUpMissed.gameObject.SetActive(true);
-        Vector3 newPos;
-        newPos = Camera.main.WorldToScreenPoint(target[randomIndex].transform.position);
-        popUpMissed.transform.position = newPos;
+        popUpMissed.transform.position = Camera.main.WorldToScreenPoint(target[randomIndex].transform.position);
         Invoke("missedPointsInActive", 1f);
 
         // The try counter lives in PlayerPrefs, so it is read fresh before each change instead of
@@ -339,9 +336,7 @@ public class BallLauncher : MonoBehaviour
         popParent.SetActive(true);
         popUpPoints.gameObject.SetActive(true);
 
-        Vector3 newPos;
-        newPos = Camera.main.WorldToScreenPoint(prefabsCar.transform.position);
-        popUpPoints.transform.position = newPos;
+        popUpPoints.transform.position = Camera.main.WorldToScreenPoint(prefabsCar.transform.position);
         Invoke("missedPointsInActive", 1f);
 
         // Car index 1 or 5 gives 20 points, 2 gives 40, and every other index gives 30.

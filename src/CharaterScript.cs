@@ -39,7 +39,7 @@ public class CharaterScript : MonoBehaviour
 
        // The map prefab is loaded by name, "Desert" followed by the environment index, from a
        // Resources folder.
-       GameObject prefabsMap = Instantiate(Resources.Load("Desert" + envIndex, typeof(GameObject))) as GameObject;
+       Instantiate(Resources.Load("Desert" + envIndex, typeof(GameObject)));
        // The character stands at the spot matching the chosen target, so BallLauncher must pick
        // randomIndex first, in its Awake.
        transform.position = pos[BallLauncher.randomIndex];
