@@ -58,13 +58,13 @@ public class SelectionAxe : MonoBehaviour
     {
       if (index == 0)
       {
-        PlayerPrefs.GetInt("Axe" + index + "Status", 1);
-        int status = PlayerPrefs.GetInt("Axe" + index + "Status", 1);
+        PlayerPrefs.GetInt("Axe" + (object) index + "Status", 1);
+        int num = PlayerPrefs.GetInt("Axe" + (object) index + "Status", 1);
       }
       else
       {
-        PlayerPrefs.GetInt("Axe" + index + "Status", 0);
-        int status = PlayerPrefs.GetInt("Axe" + index + "Status", 0);
+        PlayerPrefs.GetInt("Axe" + (object) index + "Status", 0);
+        int num = PlayerPrefs.GetInt("Axe" + (object) index + "Status", 0);
       }
     }
   }
@@ -84,9 +84,9 @@ public class SelectionAxe : MonoBehaviour
     {
       // "Axe{i}Status" is 1 once bought; 0 or a missing key means locked. For example, a locked
       // axe 2 shows axePrices[1].
-      if (PlayerPrefs.GetInt("Axe" + this.index + "Status") == 0)
+      if (PlayerPrefs.GetInt("Axe" + (object) this.index + "Status") == 0)
       {
-        this.axePriceText.text = string.Empty + this.axePrices[this.index - 1];
+        this.axePriceText.text = string.Empty + (object) this.axePrices[this.index - 1];
         this.lockImg.SetActive(true);
         this.priceBarImg.SetActive(true);
         this.buy.SetActive(true);
@@ -123,11 +123,11 @@ public class SelectionAxe : MonoBehaviour
     print("Axe index in AxeSelection= " + this.index);
     if (this.index != 0)
     {
-      int status = PlayerPrefs.GetInt("Axe" + this.index + "Status");
-      print("status =" + status);
-      if (status == 0)
+      int num = PlayerPrefs.GetInt("Axe" + (object) this.index + "Status");
+      print((object) ("status =" + (object) num));
+      if (num == 0)
       {
-        this.axePriceText.text = string.Empty + this.axePrices[this.index - 1];
+        this.axePriceText.text = string.Empty + (object) this.axePrices[this.index - 1];
         this.lockImg.SetActive(true);
         this.priceBarImg.SetActive(true);
         this.buy.SetActive(true);
@@ -162,18 +162,18 @@ public class SelectionAxe : MonoBehaviour
   {
     Time.timeScale = 1f;
     this.playClick();
-    int cash = PlayerPrefs.GetInt("HighScore");
+    int num = PlayerPrefs.GetInt("HighScore");
     // This is written before the lock check, so it can hold the index of a locked axe.
     PlayerPrefs.SetInt("SelectAxe", this.index);
-    if (this.index != 0 && PlayerPrefs.GetInt("Axe" + this.index + "Status") == 0)
+    if (this.index != 0 && PlayerPrefs.GetInt("Axe" + (object) this.index + "Status") == 0)
     {
       // Equal cash is enough, so 500 cash buys a 500 price.
-      if (cash >= this.axePrices[this.index - 1])
+      if (num >= this.axePrices[this.index - 1])
       {
         this.confirmCashDialog.SetActive(true);
         this.selectionMenuBtns.SetActive(false);
       }
-      else if (cash < this.axePrices[this.index - 1])
+      else if (num < this.axePrices[this.index - 1])
       {
         this.cam.clearFlags = CameraClearFlags.Color;
         this.needMoreCashDialog.SetActive(true);
@@ -209,8 +209,8 @@ public class SelectionAxe : MonoBehaviour
   {
     this.playClick();
     this.cam.clearFlags = CameraClearFlags.Color;
-    int cash = PlayerPrefs.GetInt("HighScore");
-    if (cash >= this.axePrices[this.index - 1])
+    int num = PlayerPrefs.GetInt("HighScore");
+    if (num >= this.axePrices[this.index - 1])
       this.confirmCashDialog.SetActive(true);
     else
       this.needMoreCashDialog.SetActive(true);
@@ -224,11 +224,11 @@ public class SelectionAxe : MonoBehaviour
   {
     this.playClick();
     this.confirmCashDialog.SetActive(false);
-    PlayerPrefs.SetInt("Axe" + this.index + "Status", 1);
-    int cash = PlayerPrefs.GetInt("HighScore", 0) - this.axePrices[this.index - 1];
-    PlayerPrefs.SetInt("HighScore", cash);
+    PlayerPrefs.SetInt("Axe" + (object) this.index + "Status", 1);
+    int num = PlayerPrefs.GetInt("HighScore", 0) - this.axePrices[this.index - 1];
+    PlayerPrefs.SetInt("HighScore", num);
     PlayerPrefs.Save();
-    this.cashtext.text = cash.ToString();
+    this.cashtext.text = num.ToString() + (string) (object) string.Empty;
     this.axePriceText.text = string.Empty;
     this.lockImg.SetActive(false);
     this.priceBarImg.SetActive(false);

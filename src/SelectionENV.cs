@@ -58,13 +58,13 @@ public class SelectionENV : MonoBehaviour
     {
       if (index == 0)
       {
-        PlayerPrefs.GetInt("Env" + index + "Status", 1);
-        int status = PlayerPrefs.GetInt("Env" + index + "Status", 1);
+        PlayerPrefs.GetInt("Env" + (object) index + "Status", 1);
+        int num = PlayerPrefs.GetInt("Env" + (object) index + "Status", 1);
       }
       else
       {
-        PlayerPrefs.GetInt("Env" + index + "Status", 0);
-        int status = PlayerPrefs.GetInt("Axe" + index + "Status", 0);
+        PlayerPrefs.GetInt("Env" + (object) index + "Status", 0);
+        int num = PlayerPrefs.GetInt("Axe" + (object) index + "Status", 0);
       }
     }
   }
@@ -98,9 +98,9 @@ public class SelectionENV : MonoBehaviour
     if (this.index != 0)
     {
       // "Env{i}Status" is 1 once bought; 0 or a missing key means locked.
-      if (PlayerPrefs.GetInt("Env" + this.index + "Status") == 0)
+      if (PlayerPrefs.GetInt("Env" + (object) this.index + "Status") == 0)
       {
-        this.envPriceText.text = string.Empty + this.envPrices[this.index - 1];
+        this.envPriceText.text = string.Empty + (object) this.envPrices[this.index - 1];
         this.lockImg.SetActive(true);
         this.priceBarImg.SetActive(true);
         this.buy.SetActive(true);
@@ -151,9 +151,9 @@ public class SelectionENV : MonoBehaviour
     }
     if (this.index != 0)
     {
-      if (PlayerPrefs.GetInt("Env" + this.index + "Status") == 0)
+      if (PlayerPrefs.GetInt("Env" + (object) this.index + "Status") == 0)
       {
-        this.envPriceText.text = string.Empty + this.envPrices[this.index - 1];
+        this.envPriceText.text = string.Empty + (object) this.envPrices[this.index - 1];
         this.lockImg.SetActive(true);
         this.priceBarImg.SetActive(true);
         this.buy.SetActive(true);
@@ -188,21 +188,21 @@ public class SelectionENV : MonoBehaviour
   {
     Time.timeScale = 1f;
     this.playClick();
-    int cash = PlayerPrefs.GetInt("HighScore");
+    int num = PlayerPrefs.GetInt("HighScore");
     // This is stored before the lock check, so it can hold the index of a locked environment.
     PlayerPrefs.SetInt("SelectEnv", this.index);
     print("Selected Env = " + this.index);
     // An unlocked pick, or index 0, loads build index 1 at once, so the gameplay scene must stay
     // at index 1 in the build list.
-    if (this.index != 0 && PlayerPrefs.GetInt("Env" + this.index + "Status") == 0)
+    if (this.index != 0 && PlayerPrefs.GetInt("Env" + (object) this.index + "Status") == 0)
     {
       // Equal cash is enough to buy.
-      if (cash >= this.envPrices[this.index - 1])
+      if (num >= this.envPrices[this.index - 1])
       {
         this.confirmCashDialog.SetActive(true);
         this.selectionMenuBtns.SetActive(false);
       }
-      else if (cash < this.envPrices[this.index - 1])
+      else if (num < this.envPrices[this.index - 1])
       {
         this.needMoreCashDialog.SetActive(true);
         this.selectionMenuBtns.SetActive(false);
@@ -231,8 +231,8 @@ public class SelectionENV : MonoBehaviour
   public void buyBtnClick()
   {
     this.playClick();
-    int cash = PlayerPrefs.GetInt("HighScore", 0);
-    if (cash >= this.envPrices[this.index - 1])
+    int num = PlayerPrefs.GetInt("HighScore", 0);
+    if (num >= this.envPrices[this.index - 1])
       this.confirmCashDialog.SetActive(true);
     else
       this.needMoreCashDialog.SetActive(true);
@@ -246,11 +246,11 @@ public class SelectionENV : MonoBehaviour
   {
     this.playClick();
     this.confirmCashDialog.SetActive(false);
-    PlayerPrefs.SetInt("Env" + this.index + "Status", 1);
-    int cash = PlayerPrefs.GetInt("HighScore", 0) - this.envPrices[this.index - 1];
-    PlayerPrefs.SetInt("HighScore", cash);
+    PlayerPrefs.SetInt("Env" + (object) this.index + "Status", 1);
+    int num = PlayerPrefs.GetInt("HighScore", 0) - this.envPrices[this.index - 1];
+    PlayerPrefs.SetInt("HighScore", num);
     PlayerPrefs.Save();
-    this.cashtext.text = cash.ToString();
+    this.cashtext.text = num.ToString() + (string) (object) string.Empty;
     this.envPriceText.text = string.Empty;
     this.lockImg.SetActive(false);
     this.priceBarImg.SetActive(false);
