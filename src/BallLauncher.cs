@@ -292,8 +292,8 @@ public class BallLauncher : MonoBehaviour
         popUpMissed.transform.position = Camera.main.WorldToScreenPoint(target[randomIndex].transform.position);
         Invoke("missedPointsInActive", 1f);
 
-        // The try counter lives in PlayerPrefs, so it is read fresh before each change instead of
-        // kept in a field.
+        // The try counter lives in PlayerPrefs; hitTries is only a working copy, read fresh before
+        // each change.
         hitTries = PlayerPrefs.GetInt("HitTries");
 
         // On the last try the counter still drops to zero, then the fail sequence starts after 1.5
